@@ -1085,6 +1085,8 @@ namespace LineScanCalculator
             // Reassigning SelectedObject makes the grid show the reset values.
             results.Reset();
             resultProperties.SelectedObject = results;
+            // Mono's grid does not repaint when the same object is selected again.
+            resultProperties.Refresh();
         }
 
         private void miSave_Click(object sender, System.EventArgs e) {
@@ -1297,14 +1299,15 @@ namespace LineScanCalculator
             results.LinesBeforeTrigger = linesBeforeTrigger;
             results.MaxImageRows = maxImageRows;
             results.MaxExposureTime = Math.Round(maxExposure, 3);
-            // 1/res is mm per pixel. That is converted into the units chosen in cmbUnits and
-            // inverted back to pixels per unit. For example, 6 px/mm in cm becomes 1 / (0.1667 /
-            // 10), which is 60 px/cm.
-            results.PixelResolution = new PixelResolution(Math.Round(1 / ConvertFromMM(units, (1 / pixelResolutionX)), 3), Math.Round(1 / ConvertFromMM(units, (1 / pixelResolutionY)), 3), resUnits);
+            // 1/res is mm per pixel. That is converted into the units chosen in cmbResolutionUnits,
+            // the unit on the label, and inverted back to pixels per unit. For example, 6 px/mm in
+            // cm becomes 1 / (0.1667 / 10), which is 60 px/cm.
+            results.PixelResolution = new PixelResolution(Math.Round(1 / ConvertFromMM(resolutionUnits, (1 / pixelResolutionX)), 3), Math.Round(1 / ConvertFromMM(resolutionUnits, (1 / pixelResolutionY)), 3), resUnits);
 
             results.PixelsNeeded = pixelsNeeded;
             results.AcquisitionTime = Math.Round(acquisitionTime, 3);
             resultProperties.SelectedObject = results;
+            resultProperties.Refresh();
         }
 
         private void CalculateSubPixelAccuracy() {
