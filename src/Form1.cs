@@ -1128,7 +1128,14 @@ namespace LineScanCalculator
         }
 
         private void txtCCDPixels_Validating(object sender, System.ComponentModel.CancelEventArgs e) {
-            int value = Convert.ToInt16(txtCCDPixels.Text);
+            int value;
+            try {
+                value = Convert.ToInt32(txtCCDPixels.Text);
+            } catch {
+                // Text that is empty, not a whole number or too large for an int is replaced by
+                // the sensor width, as values above it are.
+                value = int.MaxValue;
+            }
             // Only values above the sensor width are clamped. Lower values stay as typed.
             if (value > ccdWidth) {
                 txtCCDPixels.Text = ccdWidth.ToString();
@@ -1540,12 +1547,14 @@ namespace LineScanCalculator
 
         #region File Save & Event Handler
         private bool SaveXML(string filePath) {
-            // File.Create overwrites an existing file. The stream is closed in finally even if
-            // serialization fails.
-            FileStream newStream = File.Create(filePath);
+            // File.Create overwrites an existing file. A file that cannot be created, or
+            // serialization that fails, shows the save error, and an open stream is closed in
+            // finally.
+            FileStream newStream = null;
             LSCalcInputOutput inputOutput = new LSCalcInputOutput(this.inputs, this.results);
 
             try {
+                newStream = File.Create(filePath);
                 // create the serializer making sure to ignore extender namespace attributes
                 XmlAttributeOverrides xOver = new XmlAttributeOverrides();
                 XmlAttributes xAtts        = new XmlAttributes();
@@ -1563,15 +1572,17 @@ namespace LineScanCalculator
                     "File save error.", MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
             } finally {
-                newStream.Close();            
+                if (newStream != null)
+                    newStream.Close();
             }
             return true;
         }
 
         private bool SaveText(string filePath) {
-            TextWriter outStream = new StreamWriter(File.Create(filePath));
+            TextWriter outStream = null;
 
             try {
+                outStream = new StreamWriter(File.Create(filePath));
                 outStream.WriteLine("Linescan Calculator Data");
                 outStream.WriteLine();
 
@@ -1598,15 +1609,17 @@ namespace LineScanCalculator
                     "File save error.", MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
             } finally {
-                outStream.Close();
+                if (outStream != null)
+                    outStream.Close();
             }
             return true;
         }
 
         private bool SaveHTML(string filePath) {
-            TextWriter outStream = new StreamWriter(File.Create(filePath));
+            TextWriter outStream = null;
 
             try {
+                outStream = new StreamWriter(File.Create(filePath));
                 // write header
                 foreach (Object entry in htmlHeader) {
                     outStream.WriteLine(entry);
@@ -1645,7 +1658,8 @@ namespace LineScanCalculator
                     "File save error.", MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
             } finally {
-                outStream.Close();
+                if (outStream != null)
+                    outStream.Close();
             }
             return true;
         }

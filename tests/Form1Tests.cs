@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Reflection;
@@ -136,6 +137,51 @@ namespace LineScanCalculator.Tests
             } finally {
                 Directory.Delete(dir, true);
             }
+        }
+
+        [Fact]
+        public void SaveToAFileHeldOpenShowsTheSaveError() {
+            FillExample();
+            GetResults();
+            List<string> captions = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate {
+                foreach (Form open in Application.OpenForms) {
+                    if (open != form) {
+                        captions.Add(open.Text);
+                        open.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            try {
+                foreach (string ext in new string[] { ".txt", ".html", ".xml" }) {
+                    string path = Path.GetTempFileName() + ext;
+                    using (new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None)) {
+                        Save(path);
+                    }
+                    File.Delete(path);
+                }
+            } finally {
+                timer.Dispose();
+            }
+
+            Assert.Equal(3, captions.FindAll(delegate(string caption) { return caption == "File save error."; }).Count);
+        }
+
+        [Fact]
+        public void PixelsPerCameraAboveTheSensorOrNotANumberBecomeTheSensorWidth() {
+            TextBox pixels = Find<TextBox>("txtCCDPixels");
+            foreach (string typed in new string[] { "40000", "abc", "" }) {
+                pixels.Text = typed;
+                form.ValidateChildren();
+                Assert.Equal("2048", pixels.Text);
+            }
+            pixels.Text = "1500";
+            form.ValidateChildren();
+            Assert.Equal("1500", pixels.Text);
         }
 
         [Fact]
