@@ -978,7 +978,6 @@ namespace LineScanCalculator
 
         private void cmbUnits_SelectedIndexChanged(object sender, System.EventArgs e) {
             this.units = (Units)cmbUnits.SelectedIndex;
-            this.units.ToString();
             this.lblFovWUnits.Text = this.units.ToString();
             this.lblFovLUnits.Text = this.units.ToString();
             this.lblSeperationUnits.Text = this.units.ToString();
@@ -1363,7 +1362,7 @@ namespace LineScanCalculator
             try {
                 // Rounded up so a remainder still gets a camera. For example, 3000 / 2000 gives 2
                 // cameras.
-                camerasNeeded = (int)Math.Ceiling((double)pixelsNeeded / (double)ccdPixels);
+                camerasNeeded = (int)Math.Ceiling((double)pixelsNeeded / ccdPixels);
             } catch {}
             Console.WriteLine("Cameras needed: " + camerasNeeded + " cameras");
         }
@@ -1372,7 +1371,7 @@ namespace LineScanCalculator
             if (camerasNeeded > 1) {
                 // Overlap is the unused sensor width plus one feature in pixels. For example, 2048
                 // − 2000 + 3 gives 51. A single camera has no overlap.
-                cameraOverlap = (int)Math.Ceiling((double)(ccdWidth - ccdPixels + featurePixelsX)); 
+                cameraOverlap = (int)Math.Ceiling(ccdWidth - ccdPixels + featurePixelsX); 
             } else {
                 cameraOverlap = 0;
             }
@@ -1413,17 +1412,14 @@ namespace LineScanCalculator
 
                 switch (this.speedUnits) {
                     case LineScanCalculator.SpeedUnits.ppm:
-                        double ppm = spd;
                         // Pitch per part is the FOV length plus the gap. For example, 30 parts/min
                         // with fovL 100 mm and seperation 20 mm gives 3600 mm/min, which is 60
                         // mm/s.
-                        double mmpm =  ppm * (this.fovL + this.seperation);
+                        double mmpm = spd * (this.fovL + this.seperation);
                         speed = ConvertToMMPS(SpeedUnits.mmpm, mmpm);
                         break;
                     case LineScanCalculator.SpeedUnits.pps:
-                        double pps = spd;
-                        double mmps = pps * (this.fovL + this.seperation);
-                        speed = mmps;
+                        speed = spd * (this.fovL + this.seperation);
                         break;
                     default:
                         speed = ConvertToMMPS(speedUnits, spd);
@@ -1695,9 +1691,7 @@ namespace LineScanCalculator
         #region Email Client
 
         internal void OpenDefaultEmailClient(string address, string subject, string body) {
-            string urlPath = address;
-
-            urlPath = "mailto:" + urlPath;
+            string urlPath = "mailto:" + address;
             // Subject and body are percent-encoded. Null becomes an empty string.
             urlPath = urlPath + "?subject=" + Uri.EscapeDataString(subject ?? string.Empty);
             urlPath = urlPath + "&body=" + Uri.EscapeDataString(body ?? string.Empty);
