@@ -42,7 +42,7 @@ namespace LineScanCalculator.Tests
         }
 
         /// <summary>
-        /// The Results issue's example: framed, mm, FOV 500 x 100, 30 parts/min, 20 apart, a 0.5 mm
+        /// A worked example: framed, mm, FOV 500 x 100, 30 parts/min, 20 apart, a 0.5 mm
         /// feature over 3 pixels.
         /// </summary>
         private void FillExample() {
