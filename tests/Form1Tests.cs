@@ -158,7 +158,7 @@ namespace LineScanCalculator.Tests
             timer.Start();
             try {
                 foreach (string ext in new string[] { ".txt", ".html", ".xml" }) {
-                    string path = Path.GetTempFileName() + ext;
+                    string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ext);
                     using (new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None)) {
                         Save(path);
                     }
@@ -188,7 +188,7 @@ namespace LineScanCalculator.Tests
         public void CopyPutsTheSavedTextOnTheClipboard() {
             FillExample();
             GetResults();
-            string path = Path.GetTempFileName() + ".txt";
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt");
             try {
                 Save(path);
                 Menu(1, 3).PerformClick();
